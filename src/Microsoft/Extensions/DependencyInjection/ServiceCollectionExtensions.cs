@@ -1,12 +1,4 @@
 using VelraTro.Security.Upstream.Abstractions;
-using VelraTro.Security.Upstream.Abstractions.Aliyun;
-using VelraTro.Security.Upstream.Abstractions.BaiduMaps;
-using VelraTro.Security.Upstream.Abstractions.BaiduOpenApi;
-using VelraTro.Security.Upstream.Abstractions.BaiduTraces;
-using VelraTro.Security.Upstream.Abstractions.Geeker;
-using VelraTro.Security.Upstream.Abstractions.JZ;
-using VelraTro.Security.Upstream.BaiduTraces;
-using VelraTro.Security.Upstream.Geeker;
 using VelraTro.Security.Upstream.JZ;
 using Microsoft.Extensions.Http;
 using Polly;

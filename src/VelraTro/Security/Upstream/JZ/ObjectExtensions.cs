@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace VelraTro.Security.Upstream.JZ
 {
@@ -55,6 +57,52 @@ namespace VelraTro.Security.Upstream.JZ
             listWorkType.Add("架子工", "21030209");
             listWorkType.Add("油漆工", "21030210");
             listWorkType.Add("普通人员", "210401");
+        }
+
+        /// <summary>
+        /// 图片主机，相对图片路径拼接到它上面(配置项 ImageHost)。
+        /// </summary>
+        internal static string ImageHost { get; set; }
+
+        /// <summary>
+        /// False for null, blank strings and empty collections, arrays or dictionaries, else true.
+        /// </summary>
+        public static bool HasVal(this object value)
+        {
+            return value switch
+            {
+                null => false,
+                string text => !string.IsNullOrWhiteSpace(text),
+                IEnumerable items => items.Cast<object>().Any(),
+                _ => true,
+            };
+        }
+
+        /// <summary>
+        /// 是否为空或空白。
+        /// </summary>
+        public static bool IsEmpty(this string value)
+        {
+            return !value.HasVal();
+        }
+
+        /// <summary>
+        /// 转为整数，不是数字时为 0。
+        /// </summary>
+        public static int ToInt(this string value)
+        {
+            return int.TryParse(value, out var result) ? result : 0;
+        }
+
+        /// <summary>
+        /// Blank stays blank and an absolute http(s) url stays as it is; a relative path is joined to
+        /// ImageHost.
+        /// </summary>
+        public static string ImageAbsoluteUri(this string value)
+        {
+            if (value.IsEmpty()) return value;
+            if (Uri.TryCreate(value, UriKind.Absolute, out var uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps)) return value;
+            return new Uri(new Uri(ImageHost), value).ToString();
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ using System.Text;
 
 namespace VelraTro.Security.Upstream.JZ.Common
 {
-    public class EncriptionHelper
+    public static class EncriptionHelper
     {
         public static string BuildSHA256Sign(RequestInfo request, string appsecret)
         {
@@ -48,7 +48,7 @@ namespace VelraTro.Security.Upstream.JZ.Common
             return sb.ToString();
         }
 
-        public static string Encrypt(string plainText, string strKey, CipherMode mode = CipherMode.CBC, PaddingMode padding = PaddingMode.PKCS7)
+        public static string Encrypt(this string plainText, string strKey, CipherMode mode = CipherMode.CBC, PaddingMode padding = PaddingMode.PKCS7)
         {
             if (string.IsNullOrEmpty(plainText)) return string.Empty;
             if (string.IsNullOrEmpty(strKey)) throw new ArgumentException("Key is null.");
