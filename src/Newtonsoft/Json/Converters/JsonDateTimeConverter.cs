@@ -65,9 +65,9 @@ namespace Newtonsoft.Json.Converters
                 // different results on machines with other culture settings.
                 if (DateTime.TryParse(dt, CultureInfo.CurrentCulture.DateTimeFormat, DateTimeStyles.AssumeLocal, out result))
                     return result.ToLocalTime();
-                // If parsing fails, TryParse leaves result as default(DateTime), so year 1 is
-                // returned here, not the SQL minimum.
-                return result;
+                // TryParse leaves result as default(DateTime) when it fails, so the SQL minimum is
+                // returned explicitly.
+                return SqlDateTime.MinValue.Value;
             }
 
             return SqlDateTime.MinValue.Value;

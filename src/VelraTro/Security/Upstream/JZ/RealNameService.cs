@@ -139,9 +139,9 @@ namespace VelraTro.Security.Upstream.JZ
 
                     foreach (var corp in item.Corps)
                     {
-                        // CorpType 9 is uploaded through Corp.Upload as the main contractor. Every
-                        // other type goes to ProjectSubContractor.Add.
-                        if (corp.CorpType == 9)
+                        // CorpTypes 8 and 9 are uploaded through Corp.Upload as main contractors
+                        // (COMPANYTYPE "1" and "2"). Every other type goes to ProjectSubContractor.Add.
+                        if (corp.CorpType == 8 || corp.CorpType == 9)
                         {
                             var mCorp = new MainCorpModel
                             {
