@@ -56,10 +56,14 @@ namespace VelraTro.Security.Upstream.JZ.Tests
             withPhoto.IDCard.Photograph = "/photo.jpg";
             withPhoto.IDCard.IDCopies = new List<string> { "/photo.jpg" };
             var withoutPhoto = Worker(12, "421002199202022345", team);
+            withoutPhoto.Salary.SalaryWay = "件";
+            var noIdCard = Worker(13, null, team);
+            noIdCard.IDCard = null;
 
-            Assert.True(await host.Strategy.PushPersonnelAsync(new[] { withPhoto, withoutPhoto }, TestHost.Auth(host.Url, "P1")));
+            Assert.True(await host.Strategy.PushPersonnelAsync(new[] { noIdCard, withPhoto, withoutPhoto }, TestHost.Auth(host.Url, "P1")));
 
             Assert.Single(host.Store.Received, r => r.Method == "Team.Add");
+            Assert.Equal(string.Empty, noIdCard.OutId);
             Assert.True(host.Store.Teams.ContainsKey(team.OutId));
             var sent = host.Store.Workers[withPhoto.OutId];
             Assert.Equal(("421002199001011234", team.OutId, "汉族"), (Text(sent, "IDNUMBER"), Text(sent, "TEAMSYSNO"), Text(sent, "NATION")));
@@ -69,7 +73,7 @@ namespace VelraTro.Security.Upstream.JZ.Tests
             }
             Assert.NotEqual(DefaultImage(), Text(sent, "PICFRONT"));
             sent = host.Store.Workers[withoutPhoto.OutId];
-            Assert.Equal("421002199202022345", Text(sent, "IDNUMBER"));
+            Assert.Equal(("421002199202022345", "158"), (Text(sent, "IDNUMBER"), Text(sent, "PAYCALCULATIONWAY")));
             Assert.All(new[] { "PIC", "PICFRONT", "PICBACK" }, field => Assert.Equal(DefaultImage(), Text(sent, field)));
 
             Assert.Contains(host.Logs, l => l.Contains($"\"ItemId\":21,\"ItemOutId\":\"{team.OutId}\",\"ItemType\":1"));

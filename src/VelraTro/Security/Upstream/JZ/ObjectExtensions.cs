@@ -126,7 +126,7 @@ namespace VelraTro.Security.Upstream.JZ
         public static string SalaryWayToWageApprovedWay(this string way)
         {
             // Maps a pay-unit name to a platform code. Any unknown unit, including null, defaults
-            // to 154 (per day). A tonne maps to 158.
+            // to 154 (per day). Per piece maps to 158.
             return way switch
             {
                 "天" => "154",
@@ -134,7 +134,7 @@ namespace VelraTro.Security.Upstream.JZ
                 "月" => "155",
                 "平方米" => "156",
                 "立方米" => "157",
-                "吨" => "158",
+                "件" => "158",
                 _ => "154",
             };
         }

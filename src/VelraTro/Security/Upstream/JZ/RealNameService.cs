@@ -266,9 +266,9 @@ namespace VelraTro.Security.Upstream.JZ
                             CompanyCode = corpCode,
                             TeamSysNo = item.Team.OutId,
                             WorkerName = item.Name.Value(),
-                            IdCardNumber = (item.IDCard.IDNum.Value() ?? "").Encrypt(auth.AppSecret),
+                            IdCardNumber = (item.IDCard?.IDNum.Value() ?? "").Encrypt(auth.AppSecret),
                             WorkType = item.PositionName.PositionNameToWorkType(item.IdentityType),
-                            Birthday = item.IDCard.Birth.ToString("yyyy-MM-dd").Value(),
+                            Birthday = item.IDCard?.Birth.ToString("yyyy-MM-dd").Value(),
                             PayRollBankCardNumber = (item.Salary.BankCardNum.Value() ?? "").Encrypt(auth.AppSecret),
                             PayRollBankName = item.Salary.BankName.Value(),
                             StartTime = item.EntryTime.ToString("yyyy-MM-dd").Value(),
@@ -279,8 +279,8 @@ namespace VelraTro.Security.Upstream.JZ
                             PayDate = "20", // 每月20号固定为工资核算日
                             CultureLevelType = item.EducationalLevel == Education.OTHER ? "153" : (153 - (int)item.EducationalLevel).ToString(),
                             PoliticsType = (item.PoliticalStatus == PoliticsType.NULL || item.PoliticalStatus == PoliticsType.OTHER) ? "144" : ((int)item.PoliticalStatus + 131).ToString(),
-                            Address = item.IDCard.Address.Value(),
-                            Nation = NationExtensions.ToChinese(item.IDCard.Nation).Value(),
+                            Address = item.IDCard?.Address.Value(),
+                            Nation = NationExtensions.ToChinese(item.IDCard?.Nation ?? 0).Value(),
                             CellPhone = item.PhoneNum.Value(),
                             Pic = ((item.IDCard.HasVal() && item.IDCard.Photograph.HasVal())
                                  ? item.IDCard.Photograph.Trim()
