@@ -726,6 +726,7 @@ namespace VelraTro.Security.Upstream.JZ
                 case "交通运输": return "71";
                 case "铁路建设": return "70";
                 case "能源基建": return "72";
+                case "节能环保": return "73";
                 default: return "68";
             }
         }
