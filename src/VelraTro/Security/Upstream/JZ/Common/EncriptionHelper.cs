@@ -63,8 +63,8 @@ namespace VelraTro.Security.Upstream.JZ.Common
                 IV = bIV,
                 KeySize = 256,
                 BlockSize = 128,
-                Mode = CipherMode.CBC,
-                Padding = PaddingMode.PKCS7
+                Mode = mode,
+                Padding = padding
             })
             using (ICryptoTransform encryptor = rj.CreateEncryptor(bKey, bIV))
             {
@@ -90,8 +90,8 @@ namespace VelraTro.Security.Upstream.JZ.Common
                 IV = bIV,
                 KeySize = 256,
                 BlockSize = 128,
-                Mode = CipherMode.CBC,
-                Padding = PaddingMode.PKCS7
+                Mode = mode,
+                Padding = padding
             })
             using (ICryptoTransform decryptor = rj.CreateDecryptor(bKey, bIV))
             {
