@@ -9,8 +9,8 @@ namespace VelraTro.Security.Upstream.JZ.Model
         /// <summary>
         /// 班组编号 （必填; string(32)）班组编号
         /// </summary>
-        [JsonProperty("teamSysNo")]
+        [JsonProperty("TEAMSYSNO")]
         [Required]
-        public int TeamSysNo { get; set; }
+        public string TeamSysNo { get; set; }
     }
 }
