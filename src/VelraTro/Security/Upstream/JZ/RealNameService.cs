@@ -107,7 +107,7 @@ namespace VelraTro.Security.Upstream.JZ
                 {
                     var project = new ProjectModel
                     {
-                        ProductCode = auth.OrgOutId,
+                        ProjectCode = auth.OrgOutId,
                         Name = item.Name,
                         MoneySource = "130",
                         ProjectType = GetProjectType(item.Type),

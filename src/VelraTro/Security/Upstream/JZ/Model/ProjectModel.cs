@@ -10,7 +10,7 @@ namespace VelraTro.Security.Upstream.JZ.Model
         /// </summary>
         [JsonProperty("PROJECTCODE")]
         [Required]
-        public string ProductCode { get; set; }
+        public string ProjectCode { get; set; }
 
         /// <summary>
         /// 项目名称 (必填; string(128))
