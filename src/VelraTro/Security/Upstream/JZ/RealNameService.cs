@@ -579,7 +579,7 @@ namespace VelraTro.Security.Upstream.JZ
                     format = "json",
                     method = request.Method,
                     nonce = Guid.NewGuid().ToString("N"),
-                    timestamp = ((DateTime.Now.ToUniversalTime().Ticks - 621355968000000000) / 10000000).ToString(),
+                    timestamp = ((DateTime.Now.ToUniversalTime().Ticks - DateTime.UnixEpoch.Ticks) / TimeSpan.TicksPerSecond).ToString(),
                     version = "1.0",
                 };
 
@@ -605,7 +605,7 @@ namespace VelraTro.Security.Upstream.JZ
                     format = "json",
                     method = request.Method,
                     nonce = Guid.NewGuid().ToString("N"),
-                    timestamp = ((DateTime.Now.ToUniversalTime().Ticks - 621355968000000000) / 10000000).ToString(),
+                    timestamp = ((DateTime.Now.ToUniversalTime().Ticks - DateTime.UnixEpoch.Ticks) / TimeSpan.TicksPerSecond).ToString(),
                     version = "1.0",
                 };
 
