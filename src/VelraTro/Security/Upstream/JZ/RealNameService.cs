@@ -560,7 +560,7 @@ namespace VelraTro.Security.Upstream.JZ
             }
         }
 
-        private void SetRequestProject (RequestBase request, AuthInfo auth)
+        private void SetRequestProperties (RequestBase request, AuthInfo auth)
         {
             request.EndPointBaseUri = new Uri(auth.EndPoint);
             request.Logger = _logger;
@@ -584,11 +584,11 @@ namespace VelraTro.Security.Upstream.JZ
                 };
 
                 // The signature covers the fields set above. It must be computed after they are
-                // final. SetRequestProject only adds transport settings that are not part of the
+                // final. SetRequestProperties only adds transport settings that are not part of the
                 // signed payload.
                 requestInfo.sign = EncriptionHelper.BuildSHA256Sign(requestInfo, auth.AppSecret);
 
-                SetRequestProject(requestInfo, auth);
+                SetRequestProperties(requestInfo, auth);
 
                 return await client.ExecuteAsyc<ResponseResult>(requestInfo, JsonSettings, false);
             }
@@ -611,7 +611,7 @@ namespace VelraTro.Security.Upstream.JZ
 
                 requestInfo.sign = EncriptionHelper.BuildSHA256Sign(requestInfo, auth.AppSecret);
 
-                SetRequestProject(requestInfo, auth);
+                SetRequestProperties(requestInfo, auth);
 
                 return await client.ExecuteAsyc<ResponseResult<TData>>(requestInfo, JsonSettings, false);
             }
