@@ -508,8 +508,7 @@ namespace VelraTro.Security.Upstream.JZ
 
         private async Task<ResponseResult> RequestServerCommon2 (RequestData request, AuthInfo auth)
         {
-            var resultMessage = await RequestServer(request, auth);
-            return resultMessage;
+            return await RequestServer(request, auth);
         }
 
         private async Task<bool> RequestServerCommon (RequestData request, AuthInfo auth)
