@@ -22,11 +22,10 @@ namespace VelraTro.Security.Upstream.JZ.Common
             buffer.Append("&version=" + request.version);
             //key不参与排序直接拼接到排序后的字段后面
             buffer.Append("&appsecret=" + appsecret);
-            var content = buffer + "";
-            var b = content.ToLower();
+            var content = buffer.ToString().ToLower();
             //计算输入字符串的哈希值
             SHA256 sha256 = SHA256.Create();
-            var hashBytes = sha256.ComputeHash(Encoding.UTF8.GetBytes(b));
+            var hashBytes = sha256.ComputeHash(Encoding.UTF8.GetBytes(content));
             var sign = ConvertBinaryToHexValueString(hashBytes);
             return sign.ToLower();
         }
