@@ -107,12 +107,12 @@ namespace Newtonsoft.Json.Converters
         /// <summary>
         /// 是否为数字。
         /// </summary>
-        /// <param name="helper"></param>
+        /// <param name="value"></param>
         /// <returns></returns>
-        private bool IsNumeric(string helper)
+        private bool IsNumeric(string value)
         {
             var regex = new Regex(REGEX_NUMBERIC);
-            return regex.IsMatch(helper);
+            return regex.IsMatch(value);
         }
 
         /// <summary>
